@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class score_counter : MonoBehaviour
+{
+	public int tim1;
+	public int current_score;
+}
