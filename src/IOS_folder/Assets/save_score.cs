@@ -100,6 +100,7 @@ public class Save_score : MonoBehaviour {
 		if(PlayerPrefs.GetInt("Area_1_LevelsUnlocked") == 0){
 			Debug.Log("Creating Save");
 			assign_vars();
+			load_game();
 			
 		}else{					
 			load_game();
