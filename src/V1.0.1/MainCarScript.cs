@@ -236,6 +236,7 @@ public class MainCarScript : MonoBehaviour
 	public void AddLevelObjects()
 	{
 		Debug.Log("Levels/Level_"+saves.PlayArea + "/LevelObjects_" + saves.current_lvl);
+		Instantiate(Resources.Load("Levels/Level_"+saves.PlayArea + "/LevelObjects_" + saves.current_lvl, typeof(GameObject)));
         if(MS.RandomLevels)
 		{
 		}
