@@ -111,6 +111,7 @@ public static class Scenes
 		Add<MenuSettings>("MENU_SETTINGS");
 		var settings = Add<GameSettings>("GAME_SETTINGS");
 		settings.HealthBar = true;
+		settings.ChangeViewWhenGearSwitch = true;
 		settings.TimesToPark = new int[Levels];
 		settings.StartAsVehicle = new List<MenuSettings.StartingVehicle>();
 		for (int level = 1; level <= Levels; level++)
@@ -231,7 +232,7 @@ public static class Scenes
 		}
 		control.Body = Obj("Body", car.transform);
 		control.Body.AddComponent<MeshRenderer>().materials = new[] { Resources.Load<Material>("Materials/Body_1"), Resources.Load<Material>("Materials/Glass_1") };
-		control.Body.AddComponent(typeof(Save_score).Assembly.GetType("RenderCubemapReflection"));
+		control.Body.AddComponent(typeof(RenderCubemapReflection));
 		control.BodyShaderNum = 0;
 		control.GlassShaderNum = 1;
 		for (int w = 1; w <= 4; w++)
@@ -241,7 +242,7 @@ public static class Scenes
 			{
 				GameObject k = Obj("Wheel_" + kind, wheel.transform);
 				k.AddComponent<MeshRenderer>();
-				k.AddComponent(typeof(Save_score).Assembly.GetType("RenderCubemapReflection"));
+				k.AddComponent(typeof(RenderCubemapReflection));
 			}
 			Add<MeshRenderer>("NeonLight_" + w, car.transform);
 		}

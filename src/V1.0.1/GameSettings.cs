@@ -10,7 +10,7 @@ public class GameSettings : MonoBehaviour
 	public int HealthAmmount = 100;
 	public bool ChangeItemWhenParked;
 	public bool ChangeFieldOfViewSwitch;
-	public bool ChangeViewWhenGearSwitch = true;
+	public bool ChangeViewWhenGearSwitch;
 	public int StartAtSpot;
 
 	//Per level: times to park and the vehicle for each parking (1 car, 2 truck, 3 forklift)
