@@ -631,5 +631,7 @@ public class CarUserControl : MonoBehaviour
 
 	public void LightSwitch()
 	{
+		LightsOn = !LightsOn;
+		TempLight.SetActive(LightsOn);
 	}
 }
