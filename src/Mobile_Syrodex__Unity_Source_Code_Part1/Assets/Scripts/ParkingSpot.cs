@@ -75,6 +75,7 @@ public class ParkingSpot : MonoBehaviour {
 
 		PlayerPrefs.SetInt("EnableRadar",1);
 		PlayerPrefs.SetInt("AllCoinsCollected",0);
+		PlayerPrefs.SetInt("PopOpen",0);
 
         PlayerPrefs.SetInt("current_lvl", saves.current_lvl);
 
