@@ -49,6 +49,7 @@ public class VideoAdHandler : MonoBehaviour
          saves.current_lvl = saves.current_lvl + 1;  
          PlayerPrefs.SetInt("current_lvl", saves.current_lvl);
          
+         PlayerPrefs.SetString("PreviousScene", Application.loadedLevelName);
          PlayerPrefs.SetInt("LoadSceneNumber", 4);
          GameObject BackAndNext = GameObject.Find("NGUI_LoadingUP");
          BackAndNext.GetComponent<LoadingScreen>().LoadSceneFunction();
