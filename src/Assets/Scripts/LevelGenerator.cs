@@ -176,8 +176,10 @@ public class LevelGenerator : MonoBehaviour {
 	}
 
 	void OnDrawGizmos(){
-		
-
+		if (CreateLevelsNOW){
+			CreateLevelsNOW = false;
+			Generate();
+		}
 	}
 	
 }

@@ -1174,6 +1174,10 @@ public class CityGenerator : MonoBehaviour
 	
 	void OnDrawGizmos()
 	{
-		
+		if (GenerateCityNow)
+		{
+			GenerateCityNow = false;
+			GenerateCity();
+		}
 	}
 }

@@ -1,0 +1,102 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class GeneratorTests
+{
+	public GeneratorTests() { Engine.Reset(); }
+
+	static int Tile(Transform tiles, int number)
+	{
+		return tiles.Find("CityTile_" + number).GetComponent<CityTileScript>().CityTile;
+	}
+
+	static Transform GenerateCity(int size)
+	{
+		CityGenerator generator = null;
+		Engine.Build(() => { generator = Scenes.Add<CityGenerator>("CityGenerator"); generator.CitySize = size; generator.GenerateCityNow = true; });
+		Engine.DrawGizmos();
+		Assert.False(generator.GenerateCityNow);
+		Engine.DrawGizmos();
+		Assert.Equal(size * size, generator.GeneratedTiles.Count);
+		return GameObject.Find("GeneratedCity/Tiles").transform;
+	}
+
+	[Fact]
+	public void ASmallCityHasCornersBordersAndAHouseInTheMiddle()
+	{
+		Transform tiles = GenerateCity(3);
+		Assert.Equal(9, tiles.childCount);
+		foreach (int corner in new[] { 0, 2, 6, 8 })
+		{
+			Assert.Equal(1, Tile(tiles, corner));
+			Assert.Equal("StreetCorner(Clone)", tiles.Find("CityTile_" + corner).GetChild(0).name);
+		}
+		foreach (int border in new[] { 1, 3, 5, 7 }) Assert.Equal(2, Tile(tiles, border));
+		Assert.Equal(10, Tile(tiles, 4));
+		Transform street = tiles.Find("CityTile_1").GetChild(0);
+		Assert.Equal(new Vector3(0, -6.861226f, 15), street.position);
+		Assert.Equal(90, street.localEulerAngles.y);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "GeneratedCity");
+	}
+
+	[Fact]
+	public void ALargerCityKeepsItsCornersAndRoadBorders()
+	{
+		Random.InitState(7);
+		Transform tiles = GenerateCity(8);
+		Assert.Empty(Debug.errors);
+		Assert.Equal(64, tiles.childCount);
+		foreach (int corner in new[] { 0, 7, 56, 63 }) Assert.Equal(1, Tile(tiles, corner));
+		for (int i = 1; i < 7; i++)
+			foreach (int border in new[] { i, 56 + i, 8 * i, 8 * i + 7 })
+				Assert.Contains(Tile(tiles, border), new[] { 2, 3 });
+		Assert.Contains(Enumerable.Range(9, 46).Select(i => Tile(tiles, i)), t => t == 10);
+	}
+
+	[Fact]
+	public void LevelsGetParkingSpotsStarsAndATrailerFromTaggedSpots()
+	{
+		Random.InitState(3);
+		LevelGenerator generator = null;
+		Engine.Build(() =>
+		{
+			for (int i = 0; i < 6; i++) Scenes.Obj("CarSpot", null, 100 * i, 0, 0).tag = "CarSpot";
+			for (int i = 0; i < 4; i++) Scenes.Obj("CoinSpot", null, 100 * i, 0, 50).tag = "CoinSpot";
+			for (int i = 0; i < 2; i++) Scenes.Obj("TruckSpot", null, 500 * i, 0, 100).tag = "TruckSpot";
+			generator = Scenes.Add<LevelGenerator>("LevelGenerator");
+			generator.CreateLevelObjectsAswell = true;
+			generator.StartCreatingFromLevel = 4;
+			generator.CreateLevelsNOW = true;
+		});
+		Engine.DrawGizmos();
+		Assert.False(generator.CreateLevelsNOW);
+
+		Transform spots = GameObject.Find("ParkingSpots").transform;
+		Assert.Equal(new[] { "parking_spot_4_0", "parking_spot_4_1", "parking_spot_4_2", "parking_spot_4_3" }, spots.Cast<Transform>().Select(t => t.name));
+		var carSpots = GameObject.FindGameObjectsWithTag("CarSpot").Select(s => s.transform.position).ToList();
+		Assert.All(spots.Cast<Transform>(), s => Assert.Contains(s.position, carSpots));
+
+		Transform objects = GameObject.Find("LevelObjects_4").transform;
+		Assert.Equal(4, objects.Cast<Transform>().Count(t => t.name == "Coin"));
+		Assert.NotNull(objects.Find("TruckTrailerPrefab(Clone)"));
+		Assert.Single(GameObject.FindGameObjectsWithTag("TruckSpot"));
+	}
+
+	[Fact]
+	public void AWaypointFacesTheNextByNumberAndTheLastTheFirst()
+	{
+		Waypoint[] points = null;
+		Engine.Build(() =>
+		{
+			GameObject group = Scenes.Obj("Waypoints_1");
+			points = new[] { new Vector3(0, 0, 0), new Vector3(10, 0, 0), new Vector3(10, 0, 10) }
+				.Select((p, i) => Scenes.Obj("WP_" + (i + 1), group.transform, p.x, p.y, p.z).AddComponent<Waypoint>()).ToArray();
+		});
+		points[0].GetWaypointSettings();
+		Assert.Same(points[1].transform, points[0].next);
+		Assert.Equal(90, points[0].transform.eulerAngles.y, 2);
+		points[2].GetWaypointSettings();
+		Assert.Same(points[0].transform, points[2].next);
+	}
+}
