@@ -238,6 +238,7 @@ public static class Scenes
 		for (int w = 1; w <= 4; w++)
 		{
 			GameObject wheel = Obj("Wheel_" + w, car.transform);
+			Obj("Hub", wheel.transform);
 			for (int kind = 1; kind <= 14; kind++)
 			{
 				GameObject k = Obj("Wheel_" + kind, wheel.transform);
