@@ -242,4 +242,18 @@ public class DrivingTests
 		Engine.Frames(1);
 		Assert.Equal(0, throttle.volume);
 	}
+
+	[Fact]
+	public void InTheCustomizeMenuTheCarIsSilentAndOutOfPlay()
+	{
+		Play.Boot();
+		Engine.AddScene("CustomizeMenu", () => Scenes.Add<Camera>("Main Camera").tag = "MainCamera");
+		Engine.LoadLevelNow("CustomizeMenu");
+		var car = (GameObject)Object.Instantiate(Resources.Load("Cars/Car_1"));
+		Engine.Frames(2);
+		Assert.False(car.GetComponent<CarAudio>().enabled);
+		Assert.False(car.GetComponent<ParkingSpot>().enabled);
+		Assert.Empty(car.GetComponents<AudioSource>());
+		Assert.Equal(RigidbodyConstraints.None, car.GetComponent<Rigidbody>().constraints);
+	}
 }

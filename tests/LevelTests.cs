@@ -98,7 +98,17 @@ public class LevelTests
 			Resources.Register("Characters/Male_" + i, man);
 		}
 		MainCarScript car = Play.StartLevel(1, s => s.FinishAnimation = true, boot: false);
-		Assert.NotNull(Play.Spot(car, "parking_spot_1_1").transform.Cast<Transform>().FirstOrDefault(t => t.name.StartsWith("Male_")));
+		GameObject spot = Play.Spot(car, "parking_spot_1_1");
+		Transform passenger = spot.transform.Cast<Transform>().Single(t => t.name.StartsWith("Male_"));
+		Assert.Equal(new Vector3(104.5f, 0.4f, 40), passenger.position);
+
+		Play.DriveInto(car.TempCar, spot);
+		Assert.True(Engine.RunUntil(() => car.TempCar.GetComponent<ParkingSpot>().ParkingAnimationTimer, 200));
+		Assert.Equal("walk", passenger.GetComponent<Animation>().playing);
+		Assert.Equal(0, car.TimesParked);
+		Engine.Frames(110);
+		Assert.False(passenger);
+		Assert.Equal(1, car.TimesParked);
 	}
 
 	[Fact]
@@ -167,11 +177,17 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void GroundAndOwnTrailerAreNoCrashButAnAICarHitStops()
+	public void GroundAndTrailerAreNoCrashButAnAICarHitStops()
 	{
 		MainCarScript car = Play.StartLevel();
 		car.TempCar.SendMessage("OnCollisionEnter", new Collision(Scenes.Obj("ground")));
 		Assert.Empty(Play.Hud.CarCrashSource.playedOneShots);
+
+		car.TempCar.SendMessage("OnCollisionEnter", new Collision(Scenes.Obj("Trailer_1")));
+		Assert.True(car.TempCar.GetComponent<ParkingSpot>().OnTrailer);
+		Assert.True(Play.Hud.GotoTrailerView);
+		car.TempCar.SendMessage("OnCollisionExit", new Collision(GameObject.Find("Trailer_1")));
+		Assert.True(Play.Hud.GotoBack);
 
 		var ai = Scenes.Obj("AI_Car").AddComponent<CarAI_Basic>();
 		ai.saves = Play.Saves;
