@@ -56,10 +56,9 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
+		public Vector3 velocity;
 		public RigidbodyConstraints constraints;
 		public bool useGravity = true, isKinematic;
-		public float mass = 1;
 	}
 
 	public class Collider : Behaviour
@@ -79,7 +78,7 @@ namespace UnityEngine
 
 	public class WheelCollider : Collider
 	{
-		public float motorTorque, brakeTorque, steerAngle, radius = 0.5f;
+		public float motorTorque, brakeTorque, steerAngle;
 		public bool GetGroundHit(out WheelHit hit) { hit = new WheelHit(); return false; }
 	}
 

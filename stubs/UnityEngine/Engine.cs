@@ -333,7 +333,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+			var copy = new GameObject(source.name) { tag = source.tag };
 			copy.activeFlag = source.activeFlag;
 			map[source] = copy;
 			map[source.transform] = copy.transform;

@@ -47,7 +47,6 @@ namespace UnityEngine
 		internal bool inScene;
 		internal bool keepOnLoad;
 		public string tag = "Untagged";
-		public int layer;
 		public Transform transform { get; }
 		public GameObject gameObject { get { return this; } }
 
