@@ -72,8 +72,8 @@ namespace UnityEngine
 		{
 			Time.time += Time.deltaTime;
 			ForEachBehaviour(EnsureStarted);
-			ForEachBehaviour(mb => Call(mb, "FixedUpdate"));
-			ForEachBehaviour(mb => Call(mb, "Update"));
+			ForEachBehaviour(mb => { EnsureStarted(mb); Call(mb, "FixedUpdate"); });
+			ForEachBehaviour(mb => { EnsureStarted(mb); Call(mb, "Update"); });
 			foreach (Coroutine co in coroutines.ToList()) Step(co);
 			coroutines.RemoveAll(c => c.done);
 			Input.EndFrame();
@@ -87,11 +87,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToList())
 				foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
-					if (!mb.isDestroyed && mb.enabled && go.activeInHierarchy)
-					{
-						EnsureStarted(mb);
-						act(mb);
-					}
+					if (!mb.isDestroyed && mb.enabled && go.activeInHierarchy) act(mb);
 		}
 
 		static void EnsureStarted(MonoBehaviour mb)
@@ -223,7 +219,7 @@ namespace UnityEngine
 		// As Unity's deserialisation: serialised strings, arrays, lists and [Serializable] classes are never null.
 		static void InitSerialized(MonoBehaviour mb)
 		{
-			foreach (FieldInfo f in SerializedFields(mb.GetType()))
+			foreach (FieldInfo f in Fields(mb.GetType(), true))
 			{
 				if (f.GetValue(mb) != null || typeof(Object).IsAssignableFrom(f.FieldType)) continue;
 				Type t = f.FieldType;
@@ -234,11 +230,12 @@ namespace UnityEngine
 			}
 		}
 
-		static IEnumerable<FieldInfo> SerializedFields(Type type)
+		// A component's own fields, below the engine's bookkeeping; of a script only those Unity serialises.
+		static IEnumerable<FieldInfo> Fields(Type type, bool serialisedOnly)
 		{
-			for (Type t = type; t != typeof(MonoBehaviour); t = t.BaseType)
+			for (Type t = type; t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
+					if (!f.IsInitOnly && (!serialisedOnly || (!f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)))))
 						yield return f;
 		}
 
@@ -354,12 +351,8 @@ namespace UnityEngine
 
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
-			bool script = from is MonoBehaviour;
 			if (from is Behaviour fb) ((Behaviour)to).enabled = fb.enabled;
-			for (Type t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (!f.IsInitOnly && (!script || (!f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)))))
-						f.SetValue(to, Remap(f.GetValue(from), map));
+			foreach (FieldInfo f in Fields(from.GetType(), from is MonoBehaviour)) f.SetValue(to, Remap(f.GetValue(from), map));
 		}
 
 		static object Remap(object value, Dictionary<Object, Object> map)
