@@ -238,6 +238,12 @@ public class CarTests
 		Assert.Equal(30, ai.FrontLeftWheel.motorTorque);
 		Assert.Equal(24, ai.FrontRightWheel.steerAngle);
 		Assert.NotNull(ai.GetComponent<Rigidbody>());
+
+		Transform stuckAt = ai.Target;
+		stuckAt.eulerAngles = new Vector3(0, 90, 0);
+		Engine.Frames(150);
+		Assert.Equal(stuckAt.position, ai.transform.position);
+		Assert.Equal(0, ai.transform.eulerAngles.y, 1);
 	}
 
 	[Fact]

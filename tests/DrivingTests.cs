@@ -197,9 +197,16 @@ public class DrivingTests
 	}
 
 	[Fact]
-	public void TheCameraButtonTogglesTopAndBackView()
+	public void TheRigFollowsTheCarAndTheCameraButtonTogglesTopAndBackView()
 	{
-		Play.StartLevel();
+		MainCarScript car = Play.StartLevel();
+		car.TempCar.transform.position = new Vector3(5, 0, 30);
+		car.TempCar.transform.eulerAngles = new Vector3(0, 45, 0);
+		Engine.Frames(1);
+		Transform rig = car.transform.Find("Car Camera Rig1");
+		Assert.Equal(car.TempCar.transform.position, rig.position);
+		Assert.Equal(45, rig.eulerAngles.y, 1);
+
 		HUD_CameraScript hud = Play.Hud;
 		hud.OnClickCarCam();
 		Assert.True(Engine.RunUntil(() => !hud.GotoTop && !hud.GotoBack));
@@ -251,6 +258,7 @@ public class DrivingTests
 		Engine.LoadLevelNow("CustomizeMenu");
 		var car = (GameObject)Object.Instantiate(Resources.Load("Cars/Car_1"));
 		Engine.Frames(2);
+		Assert.Empty(Debug.errors);
 		Assert.False(car.GetComponent<CarAudio>().enabled);
 		Assert.False(car.GetComponent<ParkingSpot>().enabled);
 		Assert.Empty(car.GetComponents<AudioSource>());

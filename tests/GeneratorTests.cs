@@ -84,19 +84,27 @@ public class GeneratorTests
 	}
 
 	[Fact]
-	public void AWaypointFacesTheNextByNumberAndTheLastTheFirst()
+	public void TheRepaintPointsEachWaypointAtTheNextOfItsGroupAndTheLastAtTheFirst()
 	{
 		Waypoint[] points = null;
 		Engine.Build(() =>
 		{
-			GameObject group = Scenes.Obj("Waypoints_1");
-			points = new[] { new Vector3(0, 0, 0), new Vector3(10, 0, 0), new Vector3(10, 0, 10) }
-				.Select((p, i) => Scenes.Obj("WP_" + (i + 1), group.transform, p.x, p.y, p.z).AddComponent<Waypoint>()).ToArray();
+			points = Group("Waypoints_1", 1, new Vector3(0, 0, 0), new Vector3(10, 0, 0), new Vector3(10, 0, 10))
+				.Concat(Group("Waypoints_12", 9, new Vector3(0, 0, 50), new Vector3(0, 0, 60), new Vector3(-10, 0, 60))).ToArray();
 		});
-		points[0].GetWaypointSettings();
-		Assert.Same(points[1].transform, points[0].next);
-		Assert.Equal(90, points[0].transform.eulerAngles.y, 2);
-		points[2].GetWaypointSettings();
-		Assert.Same(points[0].transform, points[2].next);
+		Engine.DrawGizmos();
+		int[] next = { 1, 2, 0, 4, 5, 3 };
+		float[] heading = { 90, 0, 225, 0, 270, 135 };
+		for (int i = 0; i < points.Length; i++)
+		{
+			Assert.Same(points[next[i]].transform, points[i].next);
+			Assert.Equal(heading[i], points[i].transform.eulerAngles.y, 1);
+		}
+	}
+
+	static Waypoint[] Group(string name, int first, params Vector3[] at)
+	{
+		GameObject group = Scenes.Obj(name);
+		return at.Select((p, i) => Scenes.Obj("WP_" + (first + i), group.transform, p.x, p.y, p.z).AddComponent<Waypoint>()).ToArray();
 	}
 }

@@ -8,7 +8,9 @@ public class DirectionalArrow : MonoBehaviour
 	//Point to the spot to park at next
 	public void Choose()
 	{
-		int TimesParked = GameObject.Find("Car").GetComponent<MainCarScript>().TimesParked;
+		GameObject Car = GameObject.Find("Car");
+		if (Car == null) return;
+		int TimesParked = Car.GetComponent<MainCarScript>().TimesParked;
 		GameObject Spot = GameObject.Find("parking_spot_" + saves.current_lvl + "_" + (TimesParked + 1));
 		Target = Spot != null ? Spot.transform : null;
 	}

@@ -7,6 +7,14 @@ public class AutoCam : MonoBehaviour
 {
 	public Transform target;
 	public void SetTarget(Transform newTransform) { target = newTransform; }
+
+	// A rig stands at its target and faces its heading; no smoothing.
+	void Update()
+	{
+		if (target == null) return;
+		transform.position = target.position;
+		transform.rotation = Quaternion.Euler(0, target.eulerAngles.y, 0);
+	}
 }
 
 public class ProtectCameraFromWallClip : MonoBehaviour

@@ -57,7 +57,7 @@ public class CarAI_Advanced : MonoBehaviour
             {
                 RespawnTimer = 0f;
                 transform.position = Target.position;
-                transform.rotation = Quaternion.Euler(0f, Target.rotation.y - 90f, 0f);
+                transform.rotation = Quaternion.Euler(0f, Target.eulerAngles.y - 90f, 0f);
             }
         }
         else

@@ -89,6 +89,7 @@ public class Waypoint : MonoBehaviour
      
     public void OnDrawGizmos()
     { 
+        GetWaypointSettings();
     }
 
 
