@@ -55,32 +55,37 @@ public class GeneratorTests
 	}
 
 	[Fact]
-	public void LevelsGetParkingSpotsStarsAndATrailerFromTaggedSpots()
+	public void LevelsGetSpacedParkingSpotsStarsAndATruckParkingAwayFromTheTrailer()
 	{
 		Random.InitState(3);
 		LevelGenerator generator = null;
 		Engine.Build(() =>
 		{
-			for (int i = 0; i < 6; i++) Scenes.Obj("CarSpot", null, 100 * i, 0, 0).tag = "CarSpot";
-			for (int i = 0; i < 4; i++) Scenes.Obj("CoinSpot", null, 100 * i, 0, 50).tag = "CoinSpot";
-			for (int i = 0; i < 2; i++) Scenes.Obj("TruckSpot", null, 500 * i, 0, 100).tag = "TruckSpot";
+			for (int i = 0; i < 6; i++) Scenes.Obj("CarSpot", null, 100 + 60 * i, 0, 1000).tag = "CarSpot";
+			for (int i = 0; i < 8; i++) Scenes.Obj("CoinSpot", null, 100 + 50 * i, 0, 1050).tag = "CoinSpot";
+			foreach (int x in new[] { 100, 150, 700 }) Scenes.Obj("TruckSpot", null, x, 0, 1200).tag = "TruckSpot";
 			generator = Scenes.Add<LevelGenerator>("LevelGenerator");
 			generator.CreateLevelObjectsAswell = true;
+			generator.thirdParkingForTruck = true;
 			generator.StartCreatingFromLevel = 4;
 			generator.CreateLevelsNOW = true;
 		});
 		Engine.DrawGizmos();
 		Assert.False(generator.CreateLevelsNOW);
+		Assert.Empty(Debug.errors);
 
-		Transform spots = GameObject.Find("ParkingSpots").transform;
-		Assert.Equal(new[] { "parking_spot_4_0", "parking_spot_4_1", "parking_spot_4_2", "parking_spot_4_3" }, spots.Cast<Transform>().Select(t => t.name));
-		var carSpots = GameObject.FindGameObjectsWithTag("CarSpot").Select(s => s.transform.position).ToList();
-		Assert.All(spots.Cast<Transform>(), s => Assert.Contains(s.position, carSpots));
+		Transform[] spots = GameObject.Find("ParkingSpots").transform.Cast<Transform>().ToArray();
+		Assert.Equal(new[] { "parking_spot_4_0", "parking_spot_4_1", "parking_spot_4_2", "parking_spot_4_3" }, spots.Select(t => t.name));
+		Vector3[] onCarSpots = spots.Where((s, i) => i != 2).Select(s => s.position).ToArray();
+		Assert.All(onCarSpots, p => Assert.Equal(1000, p.z));
+		Assert.Equal(3, onCarSpots.Distinct().Count());
 
 		Transform objects = GameObject.Find("LevelObjects_4").transform;
-		Assert.Equal(4, objects.Cast<Transform>().Count(t => t.name == "Coin"));
-		Assert.NotNull(objects.Find("TruckTrailerPrefab(Clone)"));
-		Assert.Single(GameObject.FindGameObjectsWithTag("TruckSpot"));
+		Vector3[] stars = objects.Cast<Transform>().Where(t => t.name == "Coin").Select(t => t.position).ToArray();
+		Assert.Equal(4, stars.Length);
+		Assert.Equal(4, stars.Distinct().Count());
+		Vector3 trailer = objects.Find("TruckTrailerPrefab(Clone)").position;
+		Assert.True(Vector3.Distance(trailer, spots[2].position) >= generator.MinimumTruckParkDistance);
 	}
 
 	[Fact]

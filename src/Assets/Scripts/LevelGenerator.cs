@@ -48,10 +48,10 @@ public class LevelGenerator : MonoBehaviour {
 		}
 	}
 	
-	private bool CheckIfClose(Vector3[] Spots, int ran, int loop, int min){
+	private bool CheckIfClose(Vector3[] Spots, List<GameObject> Candidates, int ran, int loop, int min){
 		bool tooclose = false;
 		for (int d=0; d<loop;d++){
-			if (Vector3.Distance(Spots[d],PossibleSpots[ran].transform.position)<min){
+			if (Vector3.Distance(Spots[d],Candidates[ran].transform.position)<min){
 				tooclose = true;
 			}
 		}
@@ -74,13 +74,13 @@ public class LevelGenerator : MonoBehaviour {
 				t_clone.transform.parent = levelObjects.transform;
 
 				int ranTruck = Random.Range(0, PossibleTruckSpots.Count);
-				TruckPositions[truck_index] = PossibleTruckSpots[ranTruck].transform.position;
 				for (int i=0; i<100;i++){
 					ranTruck = Random.Range(0, PossibleTruckSpots.Count);
-					if (!CheckIfClose(TruckPositions, ranTruck, 1, MaximumDistanceForTruckSpawn)){
+					if (!CheckIfClose(TruckPositions, PossibleTruckSpots, ranTruck, 1, MaximumDistanceForTruckSpawn)){
 						break;
 					}
 				}
+				TruckPositions[truck_index] = PossibleTruckSpots[ranTruck].transform.position;
 				
 				t_clone.transform.position = PossibleTruckSpots[ranTruck].transform.position;
 				t_clone.transform.rotation = PossibleTruckSpots[ranTruck].transform.rotation;
@@ -97,13 +97,13 @@ public class LevelGenerator : MonoBehaviour {
 				clone.transform.parent = levelObjects.transform;
 				
 				int ran = Random.Range(0, PossibleCoinSpots.Count);
-				CoinPositions[coin_index] = PossibleCoinSpots[ran].transform.position;
 				for (int r=0;r<100; r++){
 					ran = Random.Range(0, PossibleCoinSpots.Count);
-					if (CheckIfClose(CoinPositions, ran, AmmountOfCoinsToSpawn, MinimumDistance)){
+					if (!CheckIfClose(CoinPositions, PossibleCoinSpots, ran, AmmountOfCoinsToSpawn, MinimumDistance)){
 						break;
 					}
 				}
+				CoinPositions[coin_index] = PossibleCoinSpots[ran].transform.position;
 				
 				// SET POSITION / ROTATION
 				clone.transform.position = PossibleCoinSpots[ran].transform.position;
@@ -129,13 +129,13 @@ public class LevelGenerator : MonoBehaviour {
 			}else if (thirdParkingForTruck && parkIndex ==2){
 			
 				int ranTruck = Random.Range(0, PossibleTruckSpots.Count);
-				TruckPositions[truck_index] = PossibleTruckSpots[ranTruck].transform.position;
 				for (int i=0; i<100;i++){
 					ranTruck = Random.Range(0, PossibleTruckSpots.Count);
-					if (!CheckIfClose(TruckPositions, ranTruck, 2, MinimumTruckParkDistance)){
+					if (!CheckIfClose(TruckPositions, PossibleTruckSpots, ranTruck, 2, MinimumTruckParkDistance)){
 						break;
 					}
 				}
+				TruckPositions[truck_index] = PossibleTruckSpots[ranTruck].transform.position;
 				clone.transform.position = PossibleTruckSpots[ranTruck].transform.position;
 				clone.transform.rotation = PossibleTruckSpots[ranTruck].transform.rotation;
 				PossibleTruckSpots[ranTruck].gameObject.SetActive(false);
@@ -145,13 +145,13 @@ public class LevelGenerator : MonoBehaviour {
 				
 				// FIND POSITION
 				int ranPos = Random.Range(0, PossibleSpots.Count);
-				ParkingPositions[parkIndex] = PossibleSpots[ranPos].transform.position;
 				for (int i=0;i<100;i++){
 					ranPos = Random.Range(0, PossibleSpots.Count);
-					if (!CheckIfClose(ParkingPositions, ranPos, TimesToPark+1, MinimumDistance)){
+					if (!CheckIfClose(ParkingPositions, PossibleSpots, ranPos, TimesToPark+1, MinimumDistance)){
 						break;
 					}
 				}
+				ParkingPositions[parkIndex] = PossibleSpots[ranPos].transform.position;
 				
 				// SET POSITION / ROTATION
 				clone.transform.position = PossibleSpots[ranPos].transform.position;
