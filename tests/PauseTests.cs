@@ -55,6 +55,10 @@ public class PauseTests
 		var car = Play.Find<MainCarScript>("Car");
 		Assert.True(Engine.RunUntil(() => car.HasCar && !car.StartSwitch && !Play.Saves.Pause));
 		Assert.Equal("02", Play.Text("LevelLabel"));
+		Engine.LoadLevelNow("level_selection");
+		Engine.Frames(1);
+		Assert.False(GameObject.Find("LevelButton_2").transform.Find("Lock").gameObject.activeSelf);
+		Assert.True(GameObject.Find("LevelButton_3").transform.Find("Lock").gameObject.activeSelf);
 	}
 
 	[Fact]

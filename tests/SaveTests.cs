@@ -97,14 +97,16 @@ public class SaveTests
 	}
 
 	[Fact]
-	public void SkippingTheLatestLevelMovesTheLevelNumberOn()
+	public void SkippingTheLatestLevelOpensTheNextOneOfItsArea()
 	{
 		Save_score saves = NewSave();
 		saves.current_lvl = 1;
 		saves.SkippingLevel();
+		Assert.Equal(2, PlayerPrefs.GetInt("Area_1_LevelsUnlocked"));
 		Assert.Equal(2, PlayerPrefs.GetInt("lvl_num"));
 		saves.current_lvl = 1;
 		saves.SkippingLevel();
+		Assert.Equal(2, saves.Area_1_LevelsUnlocked);
 		Assert.Equal(2, saves.lvl_num);
 	}
 

@@ -150,6 +150,7 @@ public class Save_score : MonoBehaviour {
 	public void SkippingLevel(){		
 		
 		level_comp = true;		
+		save_progress();
 		
 		if(current_lvl == lvl_num){
 			lvl_num = lvl_num + 1;
