@@ -61,6 +61,15 @@ public class LevelTests
 		GameObject endScreen = Play.Find<level_complete>("UI Root").LevelCompleteScreen;
 		Assert.True(Engine.RunUntil(() => endScreen.activeSelf));
 		Assert.Equal(1, Play.Saves.TotalFinishedLevels);
+
+		Input.PressKey(KeyCode.Escape);
+		Engine.Frames(1);
+		Play.Click("select_btn");
+		Play.Click("LevelButton_2");
+		car = Play.Find<MainCarScript>("Car");
+		Assert.True(Engine.RunUntil(() => car.HasCar && !car.StartSwitch && !Play.Saves.Pause));
+		Assert.False(Play.Find<level_complete>("UI Root").LevelCompleteScreen.activeSelf);
+		Assert.Equal(1, Play.Saves.TotalFinishedLevels);
 	}
 
 	[Fact]

@@ -116,6 +116,7 @@ public class MainCarScript : MonoBehaviour
 			CheckToStartAsVehicle();
 			saves.FlashBackUsed = false;
 			saves.StarsCollected = 0;
+			saves.level_comp = saves.level_failed = false;
 			MS = GameObject.Find("MENU_SETTINGS").GetComponent<MenuSettings>();
 			PlayerPrefs.SetInt("ActivateFlashBack",0);
 
