@@ -23,6 +23,26 @@ public class level_complete : MonoBehaviour
 		}
 	}
 
+	//A click on the flash-back screen ends an active flashback; the tutorial's step 5 waits for it
+	void Update()
+	{
+		if (CanClick && FlashBackScreen.activeSelf && Input.GetMouseButtonDown(0))
+		{
+			MainCarScript MCS = GameObject.Find("Car").GetComponent<MainCarScript>();
+			if (MCS.ActivateFlashBack)
+			{
+				FlashBackScreen.SetActive(false);
+				CanClick = false;
+				MCS.ActivateFlashBack = false;
+				PlayerPrefs.SetInt("ActivateFlashBack", 0);
+				if (saves.Tutorial)
+				{
+					GameObject.Find("NGUI_Tutorial").GetComponent<TutorialScript>().NextTutorial();
+				}
+			}
+		}
+	}
+
 	//Use one skip and go on to the next level
 	public void SkipLevel()
 	{

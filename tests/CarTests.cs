@@ -132,12 +132,17 @@ public class CarTests
 		Assert.False(car.TempCar.GetComponent<ParkingSpot>().ObjectParked);
 	}
 
-	[Fact]
-	public void TheTutorialAdvancesOnGasCameraAndParkingAndCanBeSkipped()
+	static MainCarScript TutorialLevel()
 	{
 		Play.Boot();
 		Play.Saves.Tutorial = true;
-		MainCarScript car = Play.StartLevel(boot: false);
+		return Play.StartLevel(boot: false);
+	}
+
+	[Fact]
+	public void TheTutorialGoesThroughGasCameraParkingAndFlashbackToAStar()
+	{
+		MainCarScript car = TutorialLevel();
 		var tutorial = Play.Find<TutorialScript>("NGUI_Tutorial");
 		Assert.True(tutorial.Tut_2.activeSelf);
 		Play.Hud.OnGasPress();
@@ -149,14 +154,45 @@ public class CarTests
 		Play.Hud.OnClickCarCam();
 		Assert.False(tutorial.Tut_3.activeSelf);
 		Assert.Equal(4, tutorial.tuttim);
-		Play.DriveInto(car.TempCar, Play.Spot(car, "parking_spot_1_1"));
+		GameObject spot = Play.Spot(car, "parking_spot_1_1");
+		Play.DriveInto(car.TempCar, spot);
 		Assert.True(tutorial.Tut_4.activeSelf);
 
+		Input.Click(0, 0);
+		Engine.Frames(1);
+		Assert.False(Play.Saves.Pause);
+		Assert.True(Engine.RunUntil(() => tutorial.Tut_5.activeSelf, 150));
+		var flashBack = Play.Find<level_complete>("UI Root");
+		Assert.True(flashBack.FlashBackScreen.activeSelf);
+		Assert.True(Play.Saves.Pause);
+		Input.Click(0, 0);
+		Engine.Frames(1);
+		Assert.False(tutorial.Tut_5.activeSelf);
+		Assert.False(flashBack.FlashBackScreen.activeSelf);
+		Assert.Equal(6, tutorial.tuttim);
+		Assert.False(Play.Saves.Pause);
+		Assert.Equal(0, PlayerPrefs.GetInt("ActivateFlashBack"));
+
+		Play.Exit(car.TempCar, spot);
+		Play.DriveInto(car.TempCar, spot);
+		Assert.True(Engine.RunUntil(() => car.TimesParked == 1));
+		GameObject star = Scenes.Obj("PickUpCoin");
+		star.AddComponent<BoxCollider>().isTrigger = true;
+		Play.Enter(car.TempCar, star);
+		Assert.True(Play.Saves.TutorialFinished);
+		Assert.False(Play.Saves.Tutorial);
+	}
+
+	[Fact]
+	public void TheTutorialCanBeSkippedBeforeItsFlashback()
+	{
+		TutorialLevel();
+		var tutorial = Play.Find<TutorialScript>("NGUI_Tutorial");
 		Play.Click("SkipTutorial");
 		Assert.False(Play.Saves.Tutorial);
 		Assert.False(Play.Saves.Pause);
 		Assert.False(tutorial.gameObject.activeSelf);
-		Assert.False(tutorial.Tut_4.activeSelf);
+		Assert.False(tutorial.Tut_2.activeSelf);
 	}
 
 	[Fact]

@@ -183,6 +183,10 @@ public class LevelTests
 		GameObject flashBack = Play.Find<level_complete>("UI Root").FlashBackScreen;
 		Assert.True(Engine.RunUntil(() => flashBack.activeSelf));
 		Assert.True(Play.Find<level_complete>("UI Root").CanClick);
+		Input.Click(0, 0);
+		Engine.Frames(1);
+		Assert.True(flashBack.activeSelf);
+		Assert.True(Play.Find<level_complete>("UI Root").CanClick);
 	}
 
 	[Fact]
