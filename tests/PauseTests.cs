@@ -76,6 +76,16 @@ public class PauseTests
 		Engine.Frames(1);
 		Assert.Equal("GameLevel", Application.loadedLevelName);
 		Assert.NotNull(GameObject.Find("AYS"));
+		Play.Click("AYS_Yes");
+		Assert.Equal(new[] { "pack_8", "pack_8" }, Unibiller.purchaseRequests);
+		Assert.Equal(0, Play.Saves.Bought_SkipLevel);
+		Assert.Equal(0, Play.Saves.TotalUsedLevelSkip);
+		Assert.Equal(1, Play.Saves.current_lvl);
+		Assert.NotNull(GameObject.Find("AYS"));
+		Play.Saves.AddSkip(1);
+		Play.Click("AYS_Yes");
+		Assert.Equal(0, Play.Saves.Bought_SkipLevel);
+		Assert.Equal(2, Play.Saves.current_lvl);
 	}
 
 	[Fact]

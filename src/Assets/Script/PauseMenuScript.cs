@@ -70,7 +70,7 @@ public class PauseMenuScript : MonoBehaviour {
 					}
 
 					if(toDeal.transform.name == "AYS_Yes" && SkipButtonPressed == true){
-						if(NotOwned == false){
+						if(saves.Bought_SkipLevel >=1){
 							SkipButtonPressed = false;
 							AYS.SetActive(false);
 							saves.TotalUsedLevelSkip++;
