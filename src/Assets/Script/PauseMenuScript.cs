@@ -14,7 +14,6 @@ public class PauseMenuScript : MonoBehaviour {
 	public GameObject S3;
 
 	private bool SkipButtonPressed=false;
-	private bool NotOwned = false;
 
 	// Use this for initialization
 	void Start () {
@@ -60,7 +59,6 @@ public class PauseMenuScript : MonoBehaviour {
 							}
 						}
 						else{
-							NotOwned = true;
 							AYS.transform.Find("aysbg").transform.Find("Label1").GetComponent<UILabel>().text="You cannot skip the level";
 							AYS.transform.Find("aysbg").transform.Find("Label2").GetComponent<UILabel>().text = "Would you like to buy 5?";
 
@@ -77,7 +75,6 @@ public class PauseMenuScript : MonoBehaviour {
 							GetComponent<level_complete>().SkipLevel();
 						}
 						else{
-							NotOwned = false;
 							GetComponent<HUD_CameraScript>().BuySoundSource.PlayOneShot(GetComponent<HUD_CameraScript>().BuySound);
 							Unibiller.initiatePurchase("pack_8", "");
 						}
@@ -87,7 +84,6 @@ public class PauseMenuScript : MonoBehaviour {
 					if(toDeal.transform.name == "AYS_No"){
 						AYS.SetActive(false);
 						SkipButtonPressed = false;
-						NotOwned = false;
 					}
 
 					if (toDeal.transform.name == "select_btn"){
