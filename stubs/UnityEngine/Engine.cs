@@ -1,8 +1,9 @@
 // Stand-in for the Unity engine's player loop and scene management. Not Unity: the host (the
 // example, the tests) registers scene builders and prefabs, then runs frames. Each frame runs
-// Start where due, FixedUpdate, Update, then the coroutines, for enabled behaviours on active
-// objects; at its end the destroyed objects go and a requested scene is loaded. Script
-// exceptions are logged (Debug.errors) and the frame goes on, as in Unity.
+// Start where due, FixedUpdate once per physics step (one a frame, unless the host sets none or
+// several, as Unity runs when frame and physics times differ), Update, then the coroutines, for
+// enabled behaviours on active objects; at its end the destroyed objects go and a requested
+// scene is loaded. Script exceptions are logged (Debug.errors) and the frame goes on, as in Unity.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,6 +21,7 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static List<GameObject> deferredWake;
 		internal static string pendingLevel;
+		public static int fixedStepsPerFrame = 1;
 
 		// ---- host side ----
 		public static void AddScene(string name, Action builder) { scenes[name] = builder; }
@@ -61,7 +63,7 @@ namespace UnityEngine
 			pendingLevel = null; deferredWake = null;
 			Resources.Clear(); PlayerPrefs.DeleteAll(); Input.EndFrame(); Debug.errors.Clear();
 			Application.loadedLevelName = ""; Application.lastOpenedURL = null;
-			Time.time = 0; Time.frameCount = 0; AudioListener.volume = 1;
+			Time.time = 0; Time.frameCount = 0; AudioListener.volume = 1; fixedStepsPerFrame = 1;
 			Random.InitState(Environment.TickCount);
 			Unibiller.purchaseRequests.Clear(); UnityAdsHelper.shownZones.Clear(); Analytics.gua.hits.Clear();
 			AdmobAd.Instance().interstitialsRequested = 0; SidarLoadingScreen.LoadingScreen.Instance.timesShown = 0;
@@ -72,7 +74,7 @@ namespace UnityEngine
 		{
 			Time.time += Time.deltaTime;
 			ForEachBehaviour(EnsureStarted);
-			ForEachBehaviour(mb => { EnsureStarted(mb); Call(mb, "FixedUpdate"); });
+			for (int step = 0; step < fixedStepsPerFrame; step++) ForEachBehaviour(mb => { EnsureStarted(mb); Call(mb, "FixedUpdate"); });
 			ForEachBehaviour(mb => { EnsureStarted(mb); Call(mb, "Update"); });
 			foreach (Coroutine co in coroutines.ToList()) Step(co);
 			coroutines.RemoveAll(c => c.done);
