@@ -163,6 +163,11 @@ public class DrivingTests
 		Assert.Null(myCar.transform.parent);
 		Assert.Equal(RigidbodyConstraints.FreezeAll, truck.GetComponent<Rigidbody>().constraints);
 		Assert.Equal(7, rig.GetComponent<ProtectCameraFromWallClip>().originalDist);
+
+		Input.PressKey(KeyCode.Space);
+		Engine.Frames(1);
+		Assert.Equal(2, car.CarMode);
+		Assert.Single(trailer.GetComponents<HingeJoint>());
 	}
 
 	[Fact]

@@ -506,7 +506,7 @@ public class MainCarScript : MonoBehaviour
             limits.min = -90;
             limits.max = 90f;
 			
-			TempTrailer.AddComponent<HingeJoint>();
+			if(TempTrailer.GetComponent<HingeJoint>() == null){TempTrailer.AddComponent<HingeJoint>();}
 	        TempTrailer.GetComponent<HingeJoint>().connectedBody = TempTruck.rigidbody;
 	        TempTrailer.GetComponent<HingeJoint>().axis = new Vector3(0f, 1f, 0f);
 	        TempTrailer.GetComponent<HingeJoint>().useSpring = true;
