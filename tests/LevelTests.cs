@@ -52,6 +52,10 @@ public class LevelTests
 		Assert.Equal(new[] { "parking_spot_1_2" }, car.ParkingSpotArray.Where(s => s.activeSelf).Select(s => s.name));
 		Assert.Equal(1, Play.Saves.Area_1_LevelsUnlocked);
 
+		Play.Enter(car.TempCar, Play.Spot(car, "parking_spot_1_2").transform.Find("HIT1").gameObject);
+		Play.Enter(car.TempCar, Play.Spot(car, "parking_spot_1_2").transform.Find("HIT2").gameObject);
+		Engine.Frames(200);
+		Assert.Equal(1, car.TimesParked);
 		Play.DriveInto(car.TempCar, Play.Spot(car, "parking_spot_1_2"));
 		Assert.True(Engine.RunUntil(() => car.TimesParked == 2));
 		Assert.True(Play.Saves.level_comp);
@@ -81,6 +85,8 @@ public class LevelTests
 		Engine.Frames(60);
 		Assert.Equal("2", Play.Text("TimeLabel"));
 		Play.Exit(car.TempCar, spot);
+		Play.Exit(car.TempCar, spot.transform.Find("HIT2").gameObject);
+		Play.Enter(car.TempCar, spot.transform.Find("HIT2").gameObject);
 		Engine.Frames(200);
 		Assert.Equal("", Play.Text("TimeLabel"));
 		Assert.Equal(0, car.TimesParked);

@@ -178,6 +178,7 @@ public class ParkingSpot : MonoBehaviour {
 		TempParked = false;
 		hit1 = false;
 		hit2 = false;
+		hitspot = false;
 		
 		ObjectParked = false;
 		ForkLiftCarryingPackage = false;
@@ -374,6 +375,10 @@ public class ParkingSpot : MonoBehaviour {
 		if(other.name == "HIT2")
 		{
 			hit2 = false;
+		}
+		if(other.name == ("parking_spot_"+ saves.current_lvl+"_" + (MCS.TimesParked + 1)))
+		{
+			hitspot = false;
 		}
 		
 		if(TempParkingSpot != null)
