@@ -250,6 +250,14 @@ public class DrivingTests
 		Assert.Equal(0.875f, throttle.pitch, 3);
 		Assert.Equal(0.75f, throttle.volume, 3);
 
+		Camera.main.transform.localPosition = new Vector3(0, 0, -600);
+		Engine.Frames(1);
+		Assert.Empty(car.TempCar.GetComponents<AudioSource>());
+		Camera.main.transform.localPosition = Vector3.zero;
+		Engine.Frames(1);
+		throttle = car.TempCar.GetComponents<AudioSource>().Single(s => s.clip == audio.ThrottleClip);
+		Assert.Equal(0.75f, throttle.volume, 3);
+
 		Play.Hud.OnClickPause();
 		Engine.Frames(1);
 		Assert.Equal(0, throttle.volume);

@@ -116,6 +116,15 @@ public class CarAudio : MonoBehaviour {
 		StopSound();
 	    }
 	    
+	    // start the sound again once the object is back within the maximum roll off distance
+	    if (!startedSound && camDist < maxRolloffDistance*maxRolloffDistance)
+	    {
+		BrakeSource = SetUpEngineAudioSource(BrakeSound);
+		skidSource = SetUpEngineAudioSource(skidClip);
+		ThrottleSource = SetUpEngineAudioSource(ThrottleClip);
+		startedSound = true;
+	    }
+	    
 	    if (startedSound && EngineStarted)
 	    {
 		// The pitch is interpolated between the min and max values, according to the car's revs.
