@@ -181,11 +181,6 @@ public class HUD_CameraScript : MonoBehaviour {
             resetWheel();
         }
 		
-    }
-	
-	#region CAMERA UPDATE
-	void FixedUpdate(){ 
-	
 	if (Input.GetKeyDown(KeyCode.Escape)) // if you press Escape ( or the 'Back' button on Android )
 		{
 			if (saves.Pause == true) {
@@ -204,6 +199,10 @@ public class HUD_CameraScript : MonoBehaviour {
 			}
 		ClickSoundSource.PlayOneShot(ClickSound);
 		}
+    }
+	
+	#region CAMERA UPDATE
+	void FixedUpdate(){ 
 		
 		//ENACTS CAMERA CHANGE BECAUSE OF USER OPTIONS
 		if(GAMESETTINGS != null && GAMESETTINGS.GetComponent<GameSettings>().ChangeFieldOfViewSwitch){

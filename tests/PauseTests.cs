@@ -31,6 +31,11 @@ public class PauseTests
 		Assert.Equal(new Vector3(1, 0, 2), car.TempCar.GetComponent<Rigidbody>().velocity);
 		Engine.Frames(1);
 		Assert.Equal(RigidbodyConstraints.None, car.TempCar.GetComponent<Rigidbody>().constraints);
+
+		Engine.fixedStepsPerFrame = 2;
+		Input.PressKey(KeyCode.Escape);
+		Engine.Frames(1);
+		Assert.True(Play.Saves.Pause);
 	}
 
 	[Fact]
