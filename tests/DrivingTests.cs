@@ -164,6 +164,7 @@ public class DrivingTests
 		Assert.Equal(RigidbodyConstraints.FreezeAll, truck.GetComponent<Rigidbody>().constraints);
 		Assert.Equal(7, rig.GetComponent<ProtectCameraFromWallClip>().originalDist);
 
+		Engine.fixedStepsPerFrame = 0;
 		Input.PressKey(KeyCode.Space);
 		Engine.Frames(1);
 		Assert.Equal(2, car.CarMode);

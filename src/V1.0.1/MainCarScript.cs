@@ -59,7 +59,7 @@ public class MainCarScript : MonoBehaviour
 
 	
 	
-	void FixedUpdate () 
+	void Update () 
 	{
 		if(Input.GetKeyDown(KeyCode.Space))
 		{
@@ -77,7 +77,10 @@ public class MainCarScript : MonoBehaviour
 				SwitchCarMode(3);
 			}
 		}
+	}
 
+	void FixedUpdate () 
+	{
 		if(GameHasTraffic)
 			{
 				TrafficCheckTimer += Time.deltaTime;
