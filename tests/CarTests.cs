@@ -80,6 +80,11 @@ public class CarTests
 		Camera cubeCam = GameObject.Find("CubemapCamera").camera;
 		Assert.False(cubeCam.enabled);
 		Assert.Equal(new Vector3(5, 1, 0), cubeCam.transform.position);
+		reflection.CreateOnce = false;
+		reflection.transform.position = new Vector3(9, 1, 0);
+		Engine.Frames(1);
+		Assert.Equal(new Vector3(9, 1, 0), cubeCam.transform.position);
+		Assert.Same(texture, cube.GetTexture("_Cube"));
 
 		reflection.Regenerate();
 		Assert.NotSame(texture, cube.GetTexture("_Cube"));

@@ -43,6 +43,9 @@ class RenderCubemapReflection : MonoBehaviour
 				CheckFunction();
 		}
 
+		void Update (){
+				CheckFunction();
+		}
 		
 		public void Regenerate (){
 				CubeMapCreated = false;
