@@ -242,9 +242,12 @@ public class MenuTests
 		Play.Saves.AddStar(10);
 		WheelOfFortune wheel = Wheel();
 		Assert.True(wheel.AllowSpin);
+		Engine.fixedStepsPerFrame = 0;
 		Scenes.Click("WheelOfFortune");
 		Engine.Frames(1);
 		Assert.Equal(0, Play.Saves.StarsCollectedForFreeSpin);
+		Engine.fixedStepsPerFrame = 1;
+		Engine.Frames(1);
 		Assert.Equal(UIAnchor.Side.Center, wheel.transform.parent.GetComponent<UIAnchor>().side);
 		Assert.True(Engine.RunUntil(() => wheel.RotatingSpeed == 0, 3000));
 

@@ -78,6 +78,21 @@ public class WheelOfFortune : MonoBehaviour
         Finished = true;
     } 
 
+    void Update()
+    {
+        if (AllowSpin)
+        {
+            Camera cam = GameObject.Find("UICamera").camera;
+            RaycastHit hit;
+            Ray ray = cam.ScreenPointToRay(Input.mousePosition);
+            if ((Input.GetMouseButtonDown(0)) && (Physics.Raycast(ray, out hit)) && (hit.transform.name == "WheelOfFortune"))
+            {
+                AllowSpin = false;
+                StartSpin();
+            }
+        }
+    }
+
     void FixedUpdate()
     {
         if(Finished)
@@ -117,15 +132,6 @@ public class WheelOfFortune : MonoBehaviour
 
         if (AllowSpin)
         {
-            Camera cam = GameObject.Find("UICamera").camera;
-            RaycastHit hit;
-            Ray ray = cam.ScreenPointToRay(Input.mousePosition);
-            if ((Input.GetMouseButtonDown(0)) && (Physics.Raycast(ray, out hit)) && (hit.transform.name == "WheelOfFortune"))
-            {
-                AllowSpin = false;
-                StartSpin();
-            }
-
             StarTimer = StarTimer + Time.deltaTime;
             if (StarTimer > 0.5f)
             {
