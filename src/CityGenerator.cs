@@ -330,7 +330,7 @@ public class CityGenerator : MonoBehaviour
 
 		float placement = parkingLotAmount/5;
 
-		float placement2 = (int) Mathf.Ceil(placement);
+		float lotsPerArea = Mathf.Ceil(placement);
 		
 		Vector3 pieceOffsetCornerOrCenter = new Vector3(0, 0, 0);
 		int addedParkingLots = 0;
@@ -339,7 +339,7 @@ public class CityGenerator : MonoBehaviour
 		List<Vector3> placedParkingLots = new List<Vector3>();
 		placedParkingLots.Add(new Vector3(-150000, 0, 0));
 
-		tileOptions = RLN(addedParkingLots, placement2);
+		tileOptions = PlacingAreaTiles(addedParkingLots, lotsPerArea);
 
 		int generatedRandomPieceFromList = UnityEngine.Random.Range(0, tileOptions.Count);
 
@@ -408,29 +408,29 @@ public class CityGenerator : MonoBehaviour
 				        addedParkingLots++;
 
 				        //Move parking lot placing areas
-				        if (addedParkingLots == placement2)
+				        if (addedParkingLots == lotsPerArea)
 				        {
 				            pieceOffsetCornerOrCenter = new Vector3(0, 0, CitySize*15);
 
-				            tileOptions = RLN(addedParkingLots, placement2);
+				            tileOptions = PlacingAreaTiles(addedParkingLots, lotsPerArea);
 				        }
-				        if (addedParkingLots == placement2 * 2)
+				        if (addedParkingLots == lotsPerArea * 2)
 				        {
 				            pieceOffsetCornerOrCenter = new Vector3(CitySize*15, 0, 0);
 
-				            tileOptions = RLN(addedParkingLots, placement2);
+				            tileOptions = PlacingAreaTiles(addedParkingLots, lotsPerArea);
 				        }
-				        if (addedParkingLots == placement2 * 3)
+				        if (addedParkingLots == lotsPerArea * 3)
 				        {
 				            pieceOffsetCornerOrCenter = new Vector3(CitySize*15, 0, CitySize * 15);
 
-				            tileOptions = RLN(addedParkingLots, placement2);
+				            tileOptions = PlacingAreaTiles(addedParkingLots, lotsPerArea);
 				        }
-				        if (addedParkingLots == placement2 * 4)
+				        if (addedParkingLots == lotsPerArea * 4)
 				        {
 				            pieceOffsetCornerOrCenter = new Vector3((CitySize*15) / 2, 0, (CitySize*15) / 2);
 
-				            tileOptions = RLN(addedParkingLots, placement2);
+				            tileOptions = PlacingAreaTiles(addedParkingLots, lotsPerArea);
 				        }
 
 
@@ -458,9 +458,9 @@ public class CityGenerator : MonoBehaviour
 		}
 	}
 
-	List<int> RLN(int Placed, float PIEC)
+	List<int> PlacingAreaTiles(int Placed, float LotsPerArea)
 	{
-		List<int> random = new List<int>();
+		List<int> tiles = new List<int>();
 
 		for (int x = 0; x < CitySize; x++)
 		{
@@ -469,38 +469,38 @@ public class CityGenerator : MonoBehaviour
 			{
 			
 				//q1
-				if (Placed < PIEC && x <= CitySize / 2 && z <= CitySize/ 2)
+				if (Placed < LotsPerArea && x <= CitySize / 2 && z <= CitySize/ 2)
 				{
-				    random.Add((x * CitySize) + z);
+				    tiles.Add((x * CitySize) + z);
 				}
 				
 				//q2
-				if (Placed >= PIEC && Placed < PIEC*2 && x <= CitySize / 2 && z >= CitySize / 2)
+				if (Placed >= LotsPerArea && Placed < LotsPerArea*2 && x <= CitySize / 2 && z >= CitySize / 2)
 				{
-                    random.Add((x * CitySize) + z);
+                    tiles.Add((x * CitySize) + z);
 				}
 
 				//q3
-				if (Placed >= PIEC*2 && Placed < PIEC*3 && x >= CitySize / 2 && z <= CitySize / 2)
+				if (Placed >= LotsPerArea*2 && Placed < LotsPerArea*3 && x >= CitySize / 2 && z <= CitySize / 2)
 				{
-				    random.Add((x * CitySize) + z);
+				    tiles.Add((x * CitySize) + z);
 				}
 
 				//q4
-				if (Placed>= PIEC*3 && Placed < PIEC*4 && x >= CitySize / 2 && z >= CitySize / 2)
+				if (Placed>= LotsPerArea*3 && Placed < LotsPerArea*4 && x >= CitySize / 2 && z >= CitySize / 2)
 				{
-                    random.Add((x * CitySize) + z);
+                    tiles.Add((x * CitySize) + z);
 				}
                 
 				//center
-				if (Placed>= PIEC*4 &&  x >= CitySize / 3 && x <= CitySize / 3*2 && z >= CitySize / 3 && z <= CitySize / 3*2)
+				if (Placed>= LotsPerArea*4 &&  x >= CitySize / 3 && x <= CitySize / 3*2 && z >= CitySize / 3 && z <= CitySize / 3*2)
 				{
-				    random.Add((x * CitySize) + z);
+				    tiles.Add((x * CitySize) + z);
 				}
 			}
 		}
 
-		return random;
+		return tiles;
 	}
 
     //Add parking lots to each city quarter
@@ -515,7 +515,7 @@ public class CityGenerator : MonoBehaviour
 
 		float placement = parkingLotAmount/5;
 
-		float placement2 = (int) Mathf.Ceil(placement);
+		float lotsPerArea = Mathf.Ceil(placement);
 		
 		Vector3 pieceOffsetCornerOrCenter = new Vector3(0, 0, 0);
 		int addedParkingLots = 0;
@@ -576,28 +576,28 @@ public class CityGenerator : MonoBehaviour
 						
 
 						    //Move parking lot placing areas
-						    if (addedParkingLots == placement2)
+						    if (addedParkingLots == lotsPerArea)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3(0, 0, CitySize*15);
 							    tileOptions.Clear();
 							    for (i = 0; i < CitySize*CitySize/3; i++) 
 								    tileOptions.Add(i);
 						    }
-						    if (addedParkingLots == placement2 * 2)
+						    if (addedParkingLots == lotsPerArea * 2)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3(CitySize*15, 0, 0);
 							    tileOptions.Clear();
 							    for (i = CitySize*CitySize/3*2; i < CitySize*CitySize; i++) 
 								    tileOptions.Add(i);
 						    }
-						    if (addedParkingLots == placement2 * 3)
+						    if (addedParkingLots == lotsPerArea * 3)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3(CitySize*15, 0, CitySize*15);
 							    tileOptions.Clear();
 							    for (i = CitySize*CitySize/3*2; i < CitySize*CitySize; i++) 
 								    tileOptions.Add(i);
 						    }
-                            if (addedParkingLots == placement2 * 4)
+                            if (addedParkingLots == lotsPerArea * 4)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3((CitySize*15)/2, 0, (CitySize*15)/2);
 							    tileOptions.Clear();
@@ -627,28 +627,28 @@ public class CityGenerator : MonoBehaviour
 						
 
 						    //Move parking lot placing areas
-						    if (addedParkingLots == placement2)
+						    if (addedParkingLots == lotsPerArea)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3(0, 0, CitySize*15);
 							    tileOptions.Clear();
 							    for (i = 0; i < CitySize*CitySize/3; i++) 
 								    tileOptions.Add(i);
 						    }
-						    if (addedParkingLots == placement2 * 2)
+						    if (addedParkingLots == lotsPerArea * 2)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3(CitySize*15, 0, 0);
 							    tileOptions.Clear();
 							    for (i = CitySize*CitySize/3*2; i < CitySize*CitySize; i++) 
 								    tileOptions.Add(i);
 						    }
-						    if (addedParkingLots == placement2 * 3)
+						    if (addedParkingLots == lotsPerArea * 3)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3(CitySize*15, 0, CitySize*15);
 							    tileOptions.Clear();
 							    for (i = CitySize*CitySize/3*2; i < CitySize*CitySize; i++) 
 								    tileOptions.Add(i);
 						    }
-						    if (addedParkingLots == placement2 * 4)
+						    if (addedParkingLots == lotsPerArea * 4)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3((CitySize*15)/2, 0, (CitySize*15)/2);
 							    tileOptions.Clear();
@@ -676,28 +676,28 @@ public class CityGenerator : MonoBehaviour
 						
 
 						    //Move parking lot placing areas
-						    if (addedParkingLots == placement2)
+						    if (addedParkingLots == lotsPerArea)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3(0, 0, CitySize*15);
 							    tileOptions.Clear();
 							    for (i = 0; i < CitySize*CitySize/3; i++)
 								    tileOptions.Add(i);
 						    }
-						    if (addedParkingLots == placement2 * 2)
+						    if (addedParkingLots == lotsPerArea * 2)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3(CitySize*15, 0, 0);
 							    tileOptions.Clear();
 							    for (i = CitySize*CitySize/3*2; i < CitySize*CitySize; i++) 
 								    tileOptions.Add(i);
 						    }
-						    if (addedParkingLots == placement2 * 3)
+						    if (addedParkingLots == lotsPerArea * 3)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3(CitySize*15, 0, CitySize*15);
 							    tileOptions.Clear();
 							    for (i = CitySize*CitySize/3*2; i < CitySize*CitySize; i++) 
 								    tileOptions.Add(i);
 						    }
-						    if (addedParkingLots == placement2 * 4)
+						    if (addedParkingLots == lotsPerArea * 4)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3((CitySize*15)/2, 0, (CitySize*15)/2);
 							    tileOptions.Clear();
@@ -726,28 +726,28 @@ public class CityGenerator : MonoBehaviour
 						
 
 						    //Move parking lot placing areas
-						    if (addedParkingLots == placement2)
+						    if (addedParkingLots == lotsPerArea)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3(0, 0, CitySize*15);
 							    tileOptions.Clear();
 							    for (i = 0; i < CitySize*CitySize/3; i++) 
 								    tileOptions.Add(i);
 						    }
-						    if (addedParkingLots == placement2 * 2)
+						    if (addedParkingLots == lotsPerArea * 2)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3(CitySize*15, 0, 0);
 							    tileOptions.Clear();
 							    for (i = CitySize*CitySize/3*2; i < CitySize*CitySize; i++) 
 								    tileOptions.Add(i);
 						    }
-						    if (addedParkingLots == placement2 * 3)
+						    if (addedParkingLots == lotsPerArea * 3)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3(CitySize*15, 0, CitySize*15);
 							    tileOptions.Clear();
 							    for (i = CitySize*CitySize/3*2; i < CitySize*CitySize; i++) 
 								    tileOptions.Add(i);
 						    }
-						    if (addedParkingLots == placement2 * 4)
+						    if (addedParkingLots == lotsPerArea * 4)
 						    {
 							    pieceOffsetCornerOrCenter = new Vector3((CitySize*15)/2, 0, (CitySize*15)/2);
 							    tileOptions.Clear();
