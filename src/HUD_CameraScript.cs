@@ -776,6 +776,6 @@ public class HUD_CameraScript : MonoBehaviour {
 	public void ChangeCameraFieldOfView(){
 		
 		if(Cam.transform.eulerAngles.x > 60){
-		Camera.main.GetComponent<Camera>().fieldOfView = 120;} else{Camera.main.GetComponent<Camera>().fieldOfView = 60;}
+		Camera.main.fieldOfView = 120;} else{Camera.main.fieldOfView = 60;}
 	}
 }

@@ -123,8 +123,6 @@ public class MainCarScript : MonoBehaviour
 			MS = GameObject.Find("MENU_SETTINGS").GetComponent<MenuSettings>();
 			PlayerPrefs.SetInt("ActivateFlashBack",0);
 
-			GameObject TempCarMaterials = GameObject.Find("CAR_MATERIALS");
-
 			GameSettings = GameObject.Find("GAME_SETTINGS");
 			LevelObjects = GameObject.Find("LevelObjects");
 			ParkingSpotArray = GameObject.FindGameObjectsWithTag("ParkingSpot");			
@@ -210,12 +208,12 @@ public class MainCarScript : MonoBehaviour
 				{
 					int rnd = UnityEngine.Random.Range(1, 5);
 					PlayerPrefs.SetInt("PassengerNumber",rnd);
-					TempCar.GetComponent<ParkingSpot>().TempChar = (GameObject)Instantiate(Resources.Load("Characters/Male_"+rnd, typeof(GameObject)));;
+					TempCar.GetComponent<ParkingSpot>().TempChar = (GameObject)Instantiate(Resources.Load("Characters/Male_"+rnd, typeof(GameObject)));
 					Transform Spot = GameObject.Find("parking_spot_" + saves.current_lvl.ToString() +"_"+ (TimesParked+1).ToString()).transform;
 					TempCar.GetComponent<ParkingSpot>().TempChar.transform.parent = Spot;
 					TempCar.GetComponent<ParkingSpot>().TempChar.transform.localPosition = new Vector3(4.5f,0.4f,0);
 					TempCar.GetComponent<ParkingSpot>().TempChar.transform.LookAt(Spot.position);
-					TempCar.GetComponent<ParkingSpot>().TempChar.GetComponent<Animation>().animation["idle1"].wrapMode = WrapMode.Loop;
+					TempCar.GetComponent<ParkingSpot>().TempChar.GetComponent<Animation>()["idle1"].wrapMode = WrapMode.Loop;
 				}
 			}
 		}
@@ -566,7 +564,7 @@ public class MainCarScript : MonoBehaviour
 	{
 
 			List<GameObject> InRangeList = new List<GameObject>();
-			planes = GeometryUtility.CalculateFrustumPlanes(GameObject.Find("Main Camera").GetComponent<Camera>().camera);
+			planes = GeometryUtility.CalculateFrustumPlanes(GameObject.Find("Main Camera").GetComponent<Camera>());
 			//Create List of all Waypoints (WP) That are in Range
 			
 			foreach(GameObject wp in WaypointList)

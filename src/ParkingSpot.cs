@@ -344,7 +344,6 @@ public class ParkingSpot : MonoBehaviour {
 			
 			saves.AddStar( 1 );
 			
-			GameObject GoogleGamesManager = GameObject.Find("GoogleGamesManager");
 			if(CoinsCollected >= CoinArray.Length)
 			{
 				PlayerPrefs.SetInt("AllCoinsCollected",1);
@@ -517,7 +516,6 @@ public class ParkingSpot : MonoBehaviour {
 
         saves.TotalCarCrash++;
 
-		GameObject GoogleGamesManager = GameObject.Find("GoogleGamesManager");
 		if (PlayerPrefs.GetInt("DisableAds") != 1) {
             PlayerPrefs.SetInt("showadgameovern", PlayerPrefs.GetInt("showadgameovern") + 1);
             if (PlayerPrefs.GetInt("showadgameovern") >= 2) {

@@ -134,13 +134,8 @@ public class CarAI_Basic : MonoBehaviour
 										}
 								}
 								
-								Vector3 forward = transform.TransformDirection (Vector3.forward) * 10;
-								
-								Vector3 dirToMovePosition = Target - transform.position;
-
-								
-								float DistForFrame = 1f * Speed * Time.deltaTime;
-								float turnAngles = (dirNum * TurnSpeed * Time.deltaTime) * 1;
+								float DistForFrame = Speed * Time.deltaTime;
+								float turnAngles = dirNum * TurnSpeed * Time.deltaTime;
 								tmp = transform.rotation.eulerAngles;
 								if (TurnedAmmount > 86f || TurnedAmmount < -86f) {
 										turnAngles /= 4;

@@ -87,7 +87,6 @@ public class PauseMenuScript : MonoBehaviour {
 					}
 
 					if (toDeal.transform.name == "select_btn"){
-						GameObject ui_root_loading = GameObject.Find("UI Root");	
 						PlayerPrefs.SetInt("LoadSceneNumber",2);
 						GameObject NGUI_Loading = GameObject.Find("NGUI_LoadingUP");
 						NGUI_Loading.GetComponent<LoadingScreen>().OpenClose(2);
@@ -98,7 +97,6 @@ public class PauseMenuScript : MonoBehaviour {
 					}
 
 					if(toDeal.transform.name == "customize_btn"){
-						GameObject ui_root_loading = GameObject.Find("UI Root");	
 						PlayerPrefs.SetInt("LoadSceneNumber",1);
 						GameObject NGUI_Loading = GameObject.Find("NGUI_LoadingUP");
 						NGUI_Loading.GetComponent<LoadingScreen>().OpenClose(2);
@@ -106,7 +104,6 @@ public class PauseMenuScript : MonoBehaviour {
 
 					if(toDeal.transform.name == "replay_btn"){
 						PlayerPrefs.SetString("PreviousScene",Application.loadedLevelName);
-						GameObject ui_root_loading = GameObject.Find("UI Root");	
 						PlayerPrefs.SetInt("LoadSceneNumber",4);
 						GameObject NGUI_Loading = GameObject.Find("NGUI_LoadingUP");
 						NGUI_Loading.GetComponent<LoadingScreen>().OpenClose(2);

@@ -163,13 +163,7 @@ public class CarUserControl : MonoBehaviour
 		
 		if (name.Substring(0,5) != "Truck" && name.Substring(0,5) != "ForkL")
 		{
-			bool q = int.TryParse(name.Substring(4,2), out CarID);
-			if (q)
-			{
-				CarID = CarID;
-			}
-			else
-				if (name.Substring(0,5) != "Truck")
+			if (!int.TryParse(name.Substring(4,2), out CarID) && name.Substring(0,5) != "Truck")
 			{
 				CarID = int.Parse(name.Substring(4,1));
 			}
@@ -412,12 +406,6 @@ public class CarUserControl : MonoBehaviour
 		PlayerPrefs.SetInt("Car_"+CarID+"SelectedGlass", SelectedGlass);
 		PlayerPrefs.SetInt("Car_"+CarID+"SelectedNeon", SelectedNeon);
 		
-		CustomizeMenu cu = null;
-		if (GameObject.Find("CustomizeMenuScript") != null)
-		{
-			cu = GameObject.Find("CustomizeMenuScript").GetComponent<CustomizeMenu>();
-		}
-
 		for (i = 1; i <= 10; i++)
 		{
 			PlayerPrefs.SetInt("Car_"+CarID+"Bought_Paint_"+i, ((bool) this.GetType().GetField("Bought_Paint_"+i).GetValue(this))?1:0);
