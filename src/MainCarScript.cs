@@ -39,7 +39,7 @@ public class MainCarScript : MonoBehaviour
 	private GameObject GameSettings;
 	[HideInInspector]
 	public GameObject TempCar;
-	private GameObject TempCarMCS;
+	private GameObject TempSelectedCar;
 	[HideInInspector]
 	public GameObject TempTruck;
 	[HideInInspector]
@@ -160,7 +160,7 @@ public class MainCarScript : MonoBehaviour
 		if(GameObject.Find("Car_"+saves.SelectedCar+"(Clone)")!= null)
 		{
 			HasCar = true;
-			TempCarMCS = GameObject.Find("Car_"+saves.SelectedCar+"(Clone)");
+			TempSelectedCar = GameObject.Find("Car_"+saves.SelectedCar+"(Clone)");
 		}
 		if(GameObject.Find("Trailer_1")!= null){
 			HasTrailer = true;
@@ -375,7 +375,7 @@ public class MainCarScript : MonoBehaviour
 		if(SET)
 		{
 			TempCar = TempTruck;
-			TempCarMCS.transform.parent = TempTrailer.transform;
+			TempSelectedCar.transform.parent = TempTrailer.transform;
 			CameraFunction("Back");
 		}
 
@@ -665,7 +665,7 @@ public class MainCarScript : MonoBehaviour
 
 		yield return new WaitForSeconds(1);
 
-		TempCarMCS = GameObject.Find("Car_"+saves.SelectedCar+"(Clone)");
+		TempSelectedCar = GameObject.Find("Car_"+saves.SelectedCar+"(Clone)");
 		yield return null;
 		AI_Car_List = GameObject.FindGameObjectsWithTag("AI");
 		yield return null;

@@ -74,7 +74,7 @@ public class Save_score : MonoBehaviour {
 		SelectedGlass = 1, SelectedWheelColor = 1;
 	public string LicensePlate = string.Empty;
 	
-	GameObject G;
+	GameObject GoogleGamesManager;
 	
 	//Bought Car Status
 	public bool Bought_Car_1 = true, Bought_Car_2 = false, Bought_Car_3 = false, Bought_Car_4 = false, Bought_Car_5 = false, 
@@ -95,7 +95,7 @@ public class Save_score : MonoBehaviour {
 	
 	void Start(){
 		
-		G = GameObject.Find("GoogleGamesManager");
+		GoogleGamesManager = GameObject.Find("GoogleGamesManager");
 		
 		if(PlayerPrefs.GetInt("Area_1_LevelsUnlocked") == 0){
 			Debug.Log("Creating Save");
@@ -164,7 +164,7 @@ public class Save_score : MonoBehaviour {
 		
 		level_comp = true;
 		if(game_mode == "high"){						
-			G =  GameObject.Find("GoogleGamesManager");			
+			GoogleGamesManager =  GameObject.Find("GoogleGamesManager");			
 		}		
 		
 		PlayerPrefs.SetInt("current_lvl", current_lvl);

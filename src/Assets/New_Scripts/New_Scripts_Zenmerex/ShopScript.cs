@@ -8,7 +8,7 @@ public class ShopScript : MonoBehaviour
     public string Item_1_IapID, Item_2_IapID, Item_3_IapID, Item_4_IapID, Item_5_IapID, Item_6_IapID, Item_7_IapID, Item_8_IapID;
 
     public GameObject FBA, SLA;
-    GameObject ll;
+    GameObject MoneyLabel;
 
     public AudioClip ClickSound, BuySound, TransitionSound;
     public AudioSource ClickSoundSource, BuySoundSource;
@@ -30,8 +30,8 @@ public class ShopScript : MonoBehaviour
         ClickSoundSource = SetUpEngineAudioSource(ClickSound, 0.5f);
         BuySoundSource = SetUpEngineAudioSource(BuySound, 0.5f);
 
-        ll = GameObject.Find("MoneyLabel");
-        ll.GetComponent<UILabel>().text = saves.Money.ToString();
+        MoneyLabel = GameObject.Find("MoneyLabel");
+        MoneyLabel.GetComponent<UILabel>().text = saves.Money.ToString();
     }
   
     void Update()
@@ -44,8 +44,8 @@ public class ShopScript : MonoBehaviour
             GameObject BackAndNext = GameObject.Find("NGUI_LoadingUP");
             BackAndNext.GetComponent<LoadingScreen>().OpenClose(2);
           
-            ll = GameObject.Find("MoneyLabel");
-            ll.GetComponent<UILabel>().text = saves.Money.ToString();
+            MoneyLabel = GameObject.Find("MoneyLabel");
+            MoneyLabel.GetComponent<UILabel>().text = saves.Money.ToString();
         }
          
         Camera cam = GameObject.Find("UICamera").camera;
@@ -70,8 +70,8 @@ public class ShopScript : MonoBehaviour
                 GameObject BackAndNext = GameObject.Find("NGUI_LoadingUP");
                  BackAndNext.GetComponent<LoadingScreen>().OpenClose(2);
                
-                ll = GameObject.Find("MoneyLabel");
-                 ll.GetComponent<UILabel>().text = saves.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                 MoneyLabel.GetComponent<UILabel>().text = saves.Money.ToString();
             }
  
  
@@ -82,8 +82,8 @@ public class ShopScript : MonoBehaviour
                 PlayerPrefs.SetInt("salecoins", 20000);
                 Unibiller.initiatePurchase(Item_1_IapID);
                
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = saves.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = saves.Money.ToString();
             }
 
             if (hit.transform.name == "Item_2")
@@ -92,8 +92,8 @@ public class ShopScript : MonoBehaviour
                 PlayerPrefs.SetInt("salecoins", 40000);
                 Unibiller.initiatePurchase(Item_2_IapID);
                
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = saves.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = saves.Money.ToString();
             }
 
             if (hit.transform.name == "Item_3")
@@ -102,8 +102,8 @@ public class ShopScript : MonoBehaviour
                 PlayerPrefs.SetInt("salecoins", 100000);
                 Unibiller.initiatePurchase(Item_3_IapID);
                
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = saves.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = saves.Money.ToString();
             }
 
             if (hit.transform.name == "Item_4")
@@ -112,8 +112,8 @@ public class ShopScript : MonoBehaviour
                 PlayerPrefs.SetInt("salecoins", 260000);
                 Unibiller.initiatePurchase(Item_4_IapID);
                
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = saves.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = saves.Money.ToString();
             }
 
             if (hit.transform.name == "Item_5")
@@ -122,8 +122,8 @@ public class ShopScript : MonoBehaviour
                 PlayerPrefs.SetInt("salecoins", 1060000);
                 Unibiller.initiatePurchase(Item_5_IapID);
                
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = saves.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = saves.Money.ToString();
             }
 
             if (hit.transform.name == "Item_6")
@@ -132,8 +132,8 @@ public class ShopScript : MonoBehaviour
                 PlayerPrefs.SetInt("salecoins", 650000);
                 Unibiller.initiatePurchase(Item_6_IapID);
                 
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = saves.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = saves.Money.ToString();
             }
 			
 			if (hit.transform.name == "Item_7")
@@ -141,8 +141,8 @@ public class ShopScript : MonoBehaviour
 			    BuySoundSource.PlayOneShot(BuySound);  
                 Unibiller.initiatePurchase(Item_7_IapID);
                
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = saves.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = saves.Money.ToString();
             }
 			
 			if (hit.transform.name == "Item_8")
@@ -150,8 +150,8 @@ public class ShopScript : MonoBehaviour
 			    BuySoundSource.PlayOneShot(BuySound);  
                 Unibiller.initiatePurchase(Item_8_IapID);
                
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = saves.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = saves.Money.ToString();
             }
         
         }

@@ -290,7 +290,7 @@ public class WheelOfFortune : MonoBehaviour
             saves.AddSkip(1);
         }
 
-        GameObject ll = GameObject.Find("MoneyLabel");
-        ll.GetComponent<UILabel>().text = saves.Money.ToString();
+        GameObject MoneyLabel = GameObject.Find("MoneyLabel");
+        MoneyLabel.GetComponent<UILabel>().text = saves.Money.ToString();
     }
 }
