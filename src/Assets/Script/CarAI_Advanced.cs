@@ -52,7 +52,7 @@ public class CarAI_Advanced : MonoBehaviour
     {
         if (rigidbody.velocity.magnitude < 0.5f)
         {
-            RespawnTimer += 1f * Time.deltaTime;
+            RespawnTimer += Time.deltaTime;
             if (RespawnTimer > 3f)
             {
                 RespawnTimer = 0f;
@@ -67,7 +67,7 @@ public class CarAI_Advanced : MonoBehaviour
 
         if (Crashed)
         {
-            StopTimer += 1f * Time.deltaTime;
+            StopTimer += Time.deltaTime;
             if (StopTimer > WaitingTimeAfterCrash)
             {
                 StopTimer = 0f;
@@ -83,8 +83,8 @@ public class CarAI_Advanced : MonoBehaviour
         dirNum = AngleDir(transform.forward, dirToMovePosition, transform.up);
         if (Crashed == false)
         {
-            FrontLeftWheel.motorTorque = EngineTorque * 1f;
-            FrontRightWheel.motorTorque = EngineTorque * 1f;
+            FrontLeftWheel.motorTorque = EngineTorque;
+            FrontRightWheel.motorTorque = EngineTorque;
 
             RearLeftWheel.brakeTorque = BrakePower;
             RearRightWheel.brakeTorque = BrakePower;
