@@ -91,13 +91,17 @@ public class GeneratorTests
 	[Fact]
 	public void TheRepaintPointsEachWaypointAtTheNextOfItsGroupAndTheLastAtTheFirst()
 	{
-		Waypoint[] points = null;
+		Waypoint[] points = null, renamed = null;
 		Engine.Build(() =>
 		{
 			points = Group("Waypoints_1", 1, new Vector3(0, 0, 0), new Vector3(10, 0, 0), new Vector3(10, 0, 10))
 				.Concat(Group("Waypoints_12", 9, new Vector3(0, 0, 50), new Vector3(0, 0, 60), new Vector3(-10, 0, 60))).ToArray();
+			renamed = Group("Waypoints_3", 1, new Vector3(0, 0, 100), new Vector3(10, 0, 100), new Vector3(10, 0, 110));
+			renamed[2].name = "Waypoint_3";
 		});
 		Engine.DrawGizmos();
+		Assert.Empty(Debug.errors);
+		Assert.Equal(new[] { renamed[1].transform, renamed[2].transform, renamed[0].transform }, renamed.Select(p => p.next));
 		int[] next = { 1, 2, 0, 4, 5, 3 };
 		float[] heading = { 90, 0, 225, 0, 270, 135 };
 		for (int i = 0; i < points.Length; i++)

@@ -52,12 +52,12 @@ public class Waypoint : MonoBehaviour
         for (int i = 0; i < ParentGO.transform.childCount; i++)
         {
             result = 0;
-            if (int.TryParse(ParentGO.transform.GetChild(i).name.Substring(transform.name.Length - 2), out result))
+            if (int.TryParse(ParentGO.transform.GetChild(i).name.Substring(ParentGO.transform.GetChild(i).name.Length - 2), out result))
             {
             }
             else
             {
-                result = int.Parse(ParentGO.transform.GetChild(i).name.Substring(transform.name.Length - 1));
+                result = int.Parse(ParentGO.transform.GetChild(i).name.Substring(ParentGO.transform.GetChild(i).name.Length - 1));
             } 
             if (result == WaypointID + 1)
             {
