@@ -1,7 +1,8 @@
 // Stand-in for Unity's Transform: the parent/child hierarchy with local position, rotation and
 // scale, and the world values computed from them. Not Unity: plain C#, only what the scripts call.
 // As Unity's inspector does, it gives back the Euler angles it was last given (into 0..360 as Unity does) until its
-// rotation is set another way.
+// rotation is set another way. As Unity's, its enumerator walks the children by index, so a child
+// destroyed during the walk moves the next one into its place and that one is passed over.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -39,7 +40,7 @@ namespace UnityEngine
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
+		public IEnumerator GetEnumerator() { for (int i = 0; i < children.Count; i++) yield return children[i]; }
 
 		public Transform Find(string path)
 		{
