@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class CityGenerator : MonoBehaviour
@@ -1157,13 +1158,13 @@ public class CityGenerator : MonoBehaviour
 		if (RemoveWaypoints)
 		{
 			//remove nodes
-			foreach (Transform child in genPiece.transform)
+			foreach (Transform child in genPiece.transform.Cast<Transform>().ToArray())
 			{
 				DestroyImmediate(child.gameObject);
 			}
 			
 			//remove all prefabs
-			foreach (Transform child in genPiece.transform)
+			foreach (Transform child in genPiece.transform.Cast<Transform>().ToArray())
 			{
 				DestroyImmediate(child.gameObject);
 			}

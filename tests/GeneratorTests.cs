@@ -44,8 +44,14 @@ public class GeneratorTests
 	public void ALargerCityKeepsItsCornersAndRoadBorders()
 	{
 		Random.InitState(7);
+		GameObject streetT = null;
+		Engine.Build(() => { streetT = new GameObject("StreetT"); for (int i = 0; i < 4; i++) new GameObject("Node").transform.parent = streetT.transform; });
+		Resources.Register("CityGenerator/StreetT", streetT);
 		Transform tiles = GenerateCity(8);
 		Assert.Empty(Debug.errors);
+		int[] nodes = tiles.Cast<Transform>().SelectMany(t => t.Cast<Transform>()).Where(p => p.name == "StreetT(Clone)").Select(p => p.childCount).ToArray();
+		Assert.All(nodes, n => Assert.Contains(n, new[] { 0, 4 }));
+		Assert.Contains(0, nodes);
 		Assert.Equal(64, tiles.childCount);
 		foreach (int corner in new[] { 0, 7, 56, 63 }) Assert.Equal(1, Tile(tiles, corner));
 		for (int i = 1; i < 7; i++)
