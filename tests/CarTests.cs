@@ -89,6 +89,9 @@ public class CarTests
 		reflection.Regenerate();
 		Assert.NotSame(texture, cube.GetTexture("_Cube"));
 		Assert.False(cubeCam);
+		Assert.True(GameObject.Find("CubemapCamera").camera);
+		reflection.enabled = false;
+		Assert.Null(GameObject.Find("CubemapCamera"));
 	}
 
 	[Fact]

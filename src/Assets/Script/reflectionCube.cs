@@ -49,7 +49,7 @@ class RenderCubemapReflection : MonoBehaviour
 		
 		public void Regenerate (){
 				CubeMapCreated = false;
-				DestroyImmediate(cam);
+				if(cam) DestroyImmediate(cam.gameObject);
 				DestroyImmediate(rtex);         
 				UpdateCubemap(63);
 		}
@@ -58,7 +58,7 @@ class RenderCubemapReflection : MonoBehaviour
 				if(PlayerPrefs.GetInt("HighQualityCars")==1){
 						if (!CubeMapCreated && CreateOnce && !UseStaticMap)
 						{
-								DestroyImmediate(cam);
+								if(cam) DestroyImmediate(cam.gameObject);
 								DestroyImmediate(rtex);         
 				
 								// Render the cubemap
@@ -126,7 +126,7 @@ class RenderCubemapReflection : MonoBehaviour
 		
 		void OnDisable ()
 		{
-				DestroyImmediate (cam);
+				if(cam) DestroyImmediate (cam.gameObject);
 				DestroyImmediate (rtex);
 		}
 }
