@@ -347,7 +347,7 @@ public class CityGenerator : MonoBehaviour
 		//Main loop till all parking lots are placed
 		for (var i = 0; i < parkingLotAmount; i++)
 		{
-			for (int i2 = 0; i2 < tileOptions.Count; i2++)
+			while (tileOptions.Count > 0)
 			{
 				#region
 
