@@ -324,7 +324,7 @@ public class CityGenerator : MonoBehaviour
 	//Add parking lots to each city quarter
 	void AddParkingLots()
 	{
-		float parkingLotAmount = Mathf.CeilToInt(CitySize/6);
+		float parkingLotAmount = Mathf.CeilToInt(CitySize/6f);
 		parkingLotAmount = parkingLotAmount *2;
 		
 

@@ -61,6 +61,15 @@ public class GeneratorTests
 	}
 
 	[Fact]
+	public void ACityOfTenGetsAParkingLotInEachQuarterWithRoom()
+	{
+		Random.InitState(8);
+		Transform tiles = GenerateCity(10);
+		// A lot in each of the three quarters (near 0,0; 0,150; 150,0); the fourth has no room for one.
+		Assert.Equal(new[] { "CityTile_17", "CityTile_21", "CityTile_71" }, tiles.Cast<Transform>().Where(t => t.GetComponent<CityTileScript>().CityTile == 5).Select(t => t.name));
+	}
+
+	[Fact]
 	public void LevelsGetSpacedParkingSpotsStarsAndATruckParkingAwayFromTheTrailer()
 	{
 		Random.InitState(3);
