@@ -585,9 +585,9 @@ public class ParkingSpot : MonoBehaviour {
 								TempChar.transform.LookAt(new Vector3(ParkingSpotPoint.transform.position.x - 4.5f, ParkingSpotPoint.transform.position.y, ParkingSpotPoint.transform.position.z));
 							}
 						}
-						if(ParkingSpotPoint.transform.eulerAngles.y > -20)
+						if(Mathf.DeltaAngle(0, ParkingSpotPoint.transform.eulerAngles.y) > -20)
 						{
-							if(ParkingSpotPoint.transform.eulerAngles.y <= 20)
+							if(Mathf.DeltaAngle(0, ParkingSpotPoint.transform.eulerAngles.y) <= 20)
 							{
 								print ("2");
 								TempChar.transform.position = new Vector3(ParkingSpotPoint.transform.position.x +1f, -6.744091f, ParkingSpotPoint.transform.position.z);

@@ -124,6 +124,13 @@ public class LevelTests
 		Engine.Frames(110);
 		Assert.False(passenger);
 		Assert.Equal(1, car.TimesParked);
+
+		// At the second spot the passenger gets out beside it, also when it faces just short of north.
+		GameObject second = Play.Spot(car, "parking_spot_1_2");
+		second.transform.eulerAngles = new Vector3(0, 350, 0);
+		Play.DriveInto(car.TempCar, second);
+		Assert.True(Engine.RunUntil(() => car.TempCar.GetComponent<ParkingSpot>().ParkingAnimationTimer, 200));
+		Assert.Equal(new Vector3(101, -6.744091f, 80), GameObject.Find("Male_" + PlayerPrefs.GetInt("PassengerNumber") + "(Clone)").transform.position);
 	}
 
 	[Fact]
