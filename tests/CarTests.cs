@@ -240,6 +240,12 @@ public class CarTests
 		Engine.Frames(25);
 		Assert.True(ai.Crashed);
 		Assert.False(ai.enabled);
+
+		// Heading (along -forward) for the next spot, with the player off to the side: it stops too.
+		CarAI_Basic nearSpot = AICar("AI_Car", 108, 40);
+		nearSpot.transform.eulerAngles = new Vector3(0, 90, 0);
+		Engine.Frames(25);
+		Assert.True(nearSpot.Crashed);
 	}
 
 	[Fact]

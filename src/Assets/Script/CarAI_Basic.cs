@@ -93,7 +93,7 @@ public class CarAI_Basic : MonoBehaviour
 										diff = transform.position - GameObject.Find ("parking_spot_" + saves.current_lvl + "_" + (MCS.TimesParked + 1)).transform.position;
 										dist = diff.sqrMagnitude;
 										if (dist < 150) {
-												Vector3 dirToMe = (MCS.TempCar.transform.position - transform.position).normalized;
+												Vector3 dirToMe = (-diff).normalized;
 												float dot = Vector3.Dot (dirToMe, transform.forward); //Dot of the dirToMe and my forward
 												if (dot < -0.8f && dot > -1.2f) {
 														Crashed = true;
