@@ -265,6 +265,17 @@ public class DrivingTests
 	}
 
 	[Fact]
+	public void TheThrottleWaitsForTheWholeEngineStartSound()
+	{
+		MainCarScript car = Play.StartLevel(1, s => Resources.Load<AudioClip>("Sounds/StartEngine").length = 60);
+		AudioSource throttle = car.TempCar.GetComponents<AudioSource>().Single(s => s.clip == car.TempCar.GetComponent<CarAudio>().ThrottleClip);
+		car.TempCar.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 15);
+		Play.Hud.OnGasPress();
+		Engine.Frames(2);
+		Assert.Equal(0, throttle.volume);
+	}
+
+	[Fact]
 	public void InTheCustomizeMenuTheCarIsSilentAndOutOfPlay()
 	{
 		Play.Boot();

@@ -99,7 +99,7 @@ public class CarAudio : MonoBehaviour {
 
 	if (PlayerPrefs.GetInt("PopOpen")==0 && !saves.Pause){
 		if (!EngineStarted){
-			if (EngineStartedtim>ThrottleClip.length){
+			if (EngineStartedtim>StartEngine.length){
 				EngineStartedtim=0;
 				EngineStarted=true;
 			}
