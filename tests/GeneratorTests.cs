@@ -72,13 +72,14 @@ public class GeneratorTests
 	[Fact]
 	public void LevelsGetSpacedParkingSpotsStarsAndATruckParkingAwayFromTheTrailer()
 	{
-		Random.InitState(3);
+		Random.InitState(9);
 		LevelGenerator generator = null;
 		Engine.Build(() =>
 		{
-			for (int i = 0; i < 6; i++) Scenes.Obj("CarSpot", null, 100 + 60 * i, 0, 1000).tag = "CarSpot";
-			for (int i = 0; i < 8; i++) Scenes.Obj("CoinSpot", null, 100 + 50 * i, 0, 1050).tag = "CoinSpot";
-			foreach (int x in new[] { 100, 150, 700 }) Scenes.Obj("TruckSpot", null, x, 0, 1200).tag = "TruckSpot";
+			// As many car and star spots as are used; one of each, and a truck spot, by the origin, where nothing is placed yet.
+			for (int i = 0; i < 3; i++) Scenes.Obj("CarSpot", null, 60 * i, 0, 0).tag = "CarSpot";
+			for (int i = 0; i < 4; i++) Scenes.Obj("CoinSpot", null, 50 * i, 0, 20).tag = "CoinSpot";
+			foreach (int z in new[] { 60, -390 }) Scenes.Obj("TruckSpot", null, 0, 0, z).tag = "TruckSpot";
 			generator = Scenes.Add<LevelGenerator>("LevelGenerator");
 			generator.CreateLevelObjectsAswell = true;
 			generator.thirdParkingForTruck = true;
@@ -92,7 +93,7 @@ public class GeneratorTests
 		Transform[] spots = GameObject.Find("ParkingSpots").transform.Cast<Transform>().ToArray();
 		Assert.Equal(new[] { "parking_spot_4_0", "parking_spot_4_1", "parking_spot_4_2", "parking_spot_4_3" }, spots.Select(t => t.name));
 		Vector3[] onCarSpots = spots.Where((s, i) => i != 2).Select(s => s.position).ToArray();
-		Assert.All(onCarSpots, p => Assert.Equal(1000, p.z));
+		Assert.All(onCarSpots, p => Assert.Equal(0, p.z));
 		Assert.Equal(3, onCarSpots.Distinct().Count());
 
 		Transform objects = GameObject.Find("LevelObjects_4").transform;
@@ -100,6 +101,7 @@ public class GeneratorTests
 		Assert.Equal(4, stars.Length);
 		Assert.Equal(4, stars.Distinct().Count());
 		Vector3 trailer = objects.Find("TruckTrailerPrefab(Clone)").position;
+		Assert.Equal(new Vector3(0, 0, 60), trailer);
 		Assert.True(Vector3.Distance(trailer, spots[2].position) >= generator.MinimumTruckParkDistance);
 	}
 

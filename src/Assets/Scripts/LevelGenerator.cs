@@ -76,7 +76,7 @@ public class LevelGenerator : MonoBehaviour {
 				int ranTruck = Random.Range(0, PossibleTruckSpots.Count);
 				for (int i=0; i<100;i++){
 					ranTruck = Random.Range(0, PossibleTruckSpots.Count);
-					if (!CheckIfClose(TruckPositions, PossibleTruckSpots, ranTruck, 1, MaximumDistanceForTruckSpawn)){
+					if (!CheckIfClose(TruckPositions, PossibleTruckSpots, ranTruck, truck_index, MaximumDistanceForTruckSpawn)){
 						break;
 					}
 				}
@@ -99,7 +99,7 @@ public class LevelGenerator : MonoBehaviour {
 				int ran = Random.Range(0, PossibleCoinSpots.Count);
 				for (int r=0;r<100; r++){
 					ran = Random.Range(0, PossibleCoinSpots.Count);
-					if (!CheckIfClose(CoinPositions, PossibleCoinSpots, ran, AmmountOfCoinsToSpawn, MinimumDistance)){
+					if (!CheckIfClose(CoinPositions, PossibleCoinSpots, ran, coin_index, MinimumDistance)){
 						break;
 					}
 				}
@@ -124,6 +124,7 @@ public class LevelGenerator : MonoBehaviour {
 				
 				clone.transform.position = TruckTrailer.transform.position;
 				clone.transform.rotation = TruckTrailer.transform.rotation;				
+				ParkingPositions[parkIndex] = clone.transform.position;
 				parkIndex++;
 				
 			}else if (thirdParkingForTruck && parkIndex ==2){
@@ -131,11 +132,12 @@ public class LevelGenerator : MonoBehaviour {
 				int ranTruck = Random.Range(0, PossibleTruckSpots.Count);
 				for (int i=0; i<100;i++){
 					ranTruck = Random.Range(0, PossibleTruckSpots.Count);
-					if (!CheckIfClose(TruckPositions, PossibleTruckSpots, ranTruck, 2, MinimumTruckParkDistance)){
+					if (!CheckIfClose(TruckPositions, PossibleTruckSpots, ranTruck, truck_index, MinimumTruckParkDistance)){
 						break;
 					}
 				}
 				TruckPositions[truck_index] = PossibleTruckSpots[ranTruck].transform.position;
+				ParkingPositions[parkIndex] = PossibleTruckSpots[ranTruck].transform.position;
 				clone.transform.position = PossibleTruckSpots[ranTruck].transform.position;
 				clone.transform.rotation = PossibleTruckSpots[ranTruck].transform.rotation;
 				PossibleTruckSpots[ranTruck].gameObject.SetActive(false);
@@ -147,7 +149,7 @@ public class LevelGenerator : MonoBehaviour {
 				int ranPos = Random.Range(0, PossibleSpots.Count);
 				for (int i=0;i<100;i++){
 					ranPos = Random.Range(0, PossibleSpots.Count);
-					if (!CheckIfClose(ParkingPositions, PossibleSpots, ranPos, TimesToPark+1, MinimumDistance)){
+					if (!CheckIfClose(ParkingPositions, PossibleSpots, ranPos, parkIndex, MinimumDistance)){
 						break;
 					}
 				}
